@@ -1,0 +1,40 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace UIControls.Dialogs {
+	/// <summary>
+	/// Modal question with the buttons Da and Ne; Show returns DialogResult.Yes or No.
+	/// </summary>
+	public class DaNeDijalog : Form {
+		private FlowLayoutPanel pnl_dugmad;
+
+		protected DaNeDijalog(string text, string caption) {
+			this.Text = caption;
+			this.FormBorderStyle = FormBorderStyle.FixedDialog;
+			this.StartPosition = FormStartPosition.CenterParent;
+			this.MinimizeBox = this.MaximizeBox = this.ShowInTaskbar = false;
+			this.AutoSize = true;
+			this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+			this.Padding = new Padding(12);
+			var lbl_poruka = new Label() { Text = text, AutoSize = true, MaximumSize = new Size(480, 0), Dock = DockStyle.Top, Padding = new Padding(0, 0, 0, 12) };
+			pnl_dugmad = new FlowLayoutPanel() { FlowDirection = FlowDirection.RightToLeft, AutoSize = true, Dock = DockStyle.Bottom };
+			this.Controls.Add(lbl_poruka);
+			this.Controls.Add(pnl_dugmad);
+		}
+
+		protected Button dodajDugme(string text, DialogResult rezultat) {
+			var btn = new Button() { Text = text, DialogResult = rezultat, Name = "btn_" + rezultat };
+			pnl_dugmad.Controls.Add(btn);
+			return btn;
+		}
+
+		public static DialogResult Show(string text, string caption) {
+			using (var dlg = new DaNeDijalog(text, caption)) {
+				dlg.CancelButton = dlg.dodajDugme("Ne", DialogResult.No);
+				dlg.AcceptButton = dlg.dodajDugme("Da", DialogResult.Yes);
+				return dlg.ShowDialog() == DialogResult.Yes ? DialogResult.Yes : DialogResult.No;
+			}
+		}
+	}
+}

@@ -1,0 +1,2 @@
+// Stand-in for Telerik UI for WinForms.
+namespace Telerik.WinControls { }

@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace UIControls.Tests {
+	/// <summary>
+	/// Runs test bodies on one long-lived UI thread, pumps its messages, and answers modal dialogs.
+	/// </summary>
+	static class Ui {
+		static readonly BlockingCollection<Action> posao = new BlockingCollection<Action>();
+
+		static Ui() {
+			var nit = new Thread(() => { foreach (var a in posao.GetConsumingEnumerable()) a(); }) { IsBackground = true };
+			nit.SetApartmentState(ApartmentState.STA);
+			nit.Start();
+		}
+
+		public static void Run(Action telo) {
+			Exception greska = null;
+			var gotovo = new ManualResetEventSlim();
+			posao.Add(() => {
+				try { telo(); } catch (Exception ex) { greska = ex; }
+				foreach (var f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+				gotovo.Set();
+			});
+			gotovo.Wait();
+			if (greska != null) throw new Exception(greska.Message, greska);
+		}
+
+		public static void Pump(int ms = 50) {
+			var kraj = DateTime.Now.AddMilliseconds(ms);
+			do { Application.DoEvents(); Thread.Sleep(5); } while (DateTime.Now < kraj);
+		}
+
+		/// <summary>
+		/// Each modal dialog that opens is answered with the button of the next text; the texts of
+		/// the answered dialogs are collected in the returned list.
+		/// </summary>
+		public static List<string> Odgovori(params string[] dugmad) {
+			var poruke = new List<string>();
+			var red = new Queue<string>(dugmad);
+			var t = new System.Windows.Forms.Timer() { Interval = 50 };
+			t.Tick += (s, e) => {
+				var dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+				if (dlg == null || red.Count == 0) return;
+				var tekst = red.Dequeue();
+				poruke.Add(string.Join("\n", Svi(dlg).Select(c => c.Text)));
+				if (tekst.StartsWith("=")) {
+					Svi(dlg).OfType<TextBox>().First().Text = tekst.Substring(1);
+					tekst = red.Dequeue();
+				}
+				Svi(dlg).OfType<Button>().First(b => b.Text == tekst).PerformClick();
+				if (red.Count == 0) t.Dispose();
+			};
+			t.Start();
+			return poruke;
+		}
+
+		public static IEnumerable<Control> Svi(Control c) {
+			return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Svi(x)));
+		}
+
+		/// <summary>
+		/// Calls a non-public method, as the control's own events would.
+		/// </summary>
+		public static object Pozovi(object o, string metoda, params object[] args) {
+			var m = o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+				.First(x => x.Name == metoda && x.GetParameters().Length == args.Length);
+			try { return m.Invoke(o, args); } catch (TargetInvocationException ex) { throw ex.InnerException; }
+		}
+	}
+}
