@@ -31,6 +31,9 @@ namespace MSWReports.Prijem {
 			pd.Print();
 		}
 
+		/// <summary>
+		/// Draws one copy in points; fonts in World units (Mono enlarges Point fonts by 96/72 on a printer).
+		/// </summary>
 		private void stampajStranu(object sender, PrintPageEventArgs e) {
 			var g = e.Graphics;
 			g.PageUnit = GraphicsUnit.Point;

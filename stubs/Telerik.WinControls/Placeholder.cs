@@ -1,2 +1,0 @@
-// Stand-in for Telerik UI for WinForms.
-namespace Telerik.WinControls { }
