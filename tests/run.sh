@@ -4,4 +4,4 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build UIControls.slnx -c Release -nologo -v q
-xvfb-run -a -s "-screen 0 1280x1024x24" mono tests/UIControls.Tests/bin/Release/net48/xunit.console.exe tests/UIControls.Tests/bin/Release/net48/UIControls.Tests.dll -parallel none
+timeout 1500 xvfb-run -a -s "-screen 0 1280x1024x24" mono tests/UIControls.Tests/bin/Release/net48/xunit.console.exe tests/UIControls.Tests/bin/Release/net48/UIControls.Tests.dll -parallel none

@@ -61,7 +61,7 @@ namespace UIControlsExample {
 				grid.MasterTemplate.Refresh();
 			};
 
-			var korpe = new KorpeList() { Name = "korpe", Location = new Point(10, 240), Size = new Size(400, 260), ItemSize = new Size(180, 70), ViewType = ListViewType.IconsView };
+			var korpe = new KorpeList() { Name = "korpe", Location = new Point(10, 240), Size = new Size(490, 260), ItemSize = new Size(230, 70), ViewType = ListViewType.IconsView };
 			korpe.DataSource = new BindingList<KorpaPodaci>() {
 				new KorpaPodaci() { kpID = 7, inKol = 12, inArt = 2 , aktivna = true },
 				new KorpaPodaci() { kpID = 8, inKol = 0, inArt = 0 },

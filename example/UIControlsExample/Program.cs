@@ -19,7 +19,13 @@ namespace UIControlsExample {
 
 			Application.EnableVisualStyles();
 			var glavna = new GlavnaForma();
-			glavna.Shown += (s, e) => new KontroleForma().Show(glavna);
+			// The other controls open beside the receipt screen, which keeps the focus.
+			glavna.Shown += (s, e) => {
+				var kontrole = new KontroleForma() { StartPosition = FormStartPosition.Manual };
+				kontrole.Location = new System.Drawing.Point(Math.Min(glavna.Right, Screen.FromControl(glavna).WorkingArea.Right - kontrole.Width), glavna.Top);
+				kontrole.Show(glavna);
+				glavna.Activate();
+			};
 			Application.Run(glavna);
 		}
 	}

@@ -15,6 +15,7 @@ namespace UIControls.Tests {
 	/// </summary>
 	static class Ui {
 		static readonly BlockingCollection<Action> posao = new BlockingCollection<Action>();
+		static readonly List<System.Windows.Forms.Timer> odgovori = new List<System.Windows.Forms.Timer>();
 
 		static Ui() {
 			var nit = new Thread(() => { foreach (var a in posao.GetConsumingEnumerable()) a(); }) { IsBackground = true };
@@ -27,10 +28,12 @@ namespace UIControls.Tests {
 			var gotovo = new ManualResetEventSlim();
 			posao.Add(() => {
 				try { telo(); } catch (Exception ex) { greska = ex; }
+				odgovori.ForEach(t => t.Dispose());
+				odgovori.Clear();
 				foreach (var f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
 				gotovo.Set();
 			});
-			gotovo.Wait();
+			if (!gotovo.Wait(TimeSpan.FromMinutes(2))) throw new TimeoutException("The test's UI did not finish.");
 			if (greska != null) throw new Exception(greska.Message, greska);
 		}
 
@@ -57,8 +60,8 @@ namespace UIControls.Tests {
 					tekst = red.Dequeue();
 				}
 				Svi(dlg).OfType<Button>().First(b => b.Text == tekst).PerformClick();
-				if (red.Count == 0) t.Dispose();
 			};
+			odgovori.Add(t);
 			t.Start();
 			return poruke;
 		}
