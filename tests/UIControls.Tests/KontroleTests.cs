@@ -13,21 +13,11 @@ using UIControls.AdvTextBoxes;
 using UIControls.CustomColumns;
 using UIControls.MojeKorpe;
 using UIControls.MojiDokumenti;
+using UIControlsExample;
 using Xunit;
 using ZendeTix;
 
 namespace UIControls.Tests {
-	public class Korpa {
-		public int kpID { get; set; }
-		public int inKol { get; set; }
-		public int inArt { get; set; }
-		public bool aktivna { get; set; }
-	}
-
-	public class StavkaKorpe {
-		public List<PorudzbineZadaciLinijeKorpe> linije { get; set; }
-	}
-
 	/// <summary>
 	/// The other controls, each in a Form as the example hosts them.
 	/// </summary>
@@ -134,7 +124,7 @@ namespace UIControls.Tests {
 		public void KorpeList_plocice_korpi() {
 			Ui.Run(() => {
 				var korpe = UFormi(new KorpeList() { Size = new Size(500, 300), ItemSize = new Size(230, 70) });
-				korpe.DataSource = new BindingList<Korpa>() { new Korpa() { kpID = 7, inKol = 12, inArt = 2, aktivna = true }, new Korpa() { kpID = 1234 } };
+				korpe.DataSource = new BindingList<KorpaPodaci>() { new KorpaPodaci() { kpID = 7, inKol = 12, inArt = 2, aktivna = true }, new KorpaPodaci() { kpID = 1234 } };
 				Ui.Pump();
 				var puna = korpe.VisualItems[0];
 				Assert.Equal(new[] { "K007", "12 komadi, 2 artikala", "Aktivna" }, Tekstovi(puna));

@@ -10,7 +10,7 @@ namespace UIControls.Tests {
 		public static string NovaBaza() {
 			var dir = Path.Combine(Path.GetTempPath(), "uic-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
-			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "prijem.xml"), Path.Combine(dir, "prijem.xml"));
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "prijem.xml"), Path.Combine(dir, "prijem.xml"));
 			Preferences.dataPath = dir;
 			Preferences.NetPath = Directory.CreateDirectory(Path.Combine(dir, "share")).FullName;
 			Preferences.SaljiNaShare = true;
