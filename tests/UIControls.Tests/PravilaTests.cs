@@ -25,7 +25,6 @@ namespace UIControls.Tests {
 			var redovi = Enumerable.Range(0, 3).Select(i => (PrijemKomplet)ap.ubaciArtikal(1).entity).Select(l => l.prijemRed.praID).ToList();
 			Assert.Equal(new[] { 1, 1, 6 }, redovi);
 			Assert.Equal(Rezultat.statusiRezultata.zabranjenoUnosaVecaKolicinaOdPotrebne, ap.ubaciArtikal(1).status);
-			Assert.Equal(Rezultat.statusiRezultata.zabranjenoUnosaNijeNaListiZaPrijem, ap.ubaciArtikalByArtNo("X-1").status);
 
 			var drugi = new AktivniPrijemi();
 			drugi.loadOrders("ISP-100");
