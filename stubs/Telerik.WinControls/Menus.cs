@@ -55,8 +55,10 @@ namespace Telerik.WinControls.UI {
 	public class RadDropDownButton : RadButton, IRadItemOwner {
 		ContextMenuStrip strip;
 
+		// It takes no focus, so Enter keeps reaching the form's key handlers once its menu closes.
 		public RadDropDownButton() {
 			Items = new RadItemCollection(this);
+			Focusable = false;
 		}
 
 		public RadItemCollection Items { get; private set; }
@@ -150,26 +152,32 @@ namespace Telerik.WinControls.UI {
 
 	// A right-button release on a registered control shows its RadContextMenu there. Mono's own
 	// TextBox edit menu is switched off for such controls, and an empty ContextMenuStrip of theirs
-	// does not open (as on .NET).
+	// does not open (as on .NET): Mono opens it before the release reaches MouseUp, so the press
+	// arms the cancel.
 	public class RadContextMenuManager : Component {
 		readonly Dictionary<Control, RadContextMenu> menus = new Dictionary<Control, RadContextMenu>();
 
 		public void SetRadContextMenu(Control control, RadContextMenu menu) {
 			if (!menus.ContainsKey(control)) {
+				control.MouseDown += Control_MouseDown;
 				control.MouseUp += Control_MouseUp;
 				if (control is TextBoxBase) control.ContextMenu = null;
 			}
 			menus[control] = menu;
 		}
 
-		void Control_MouseUp(object sender, MouseEventArgs e) {
-			RadContextMenu m;
+		static void Control_MouseDown(object sender, MouseEventArgs e) {
 			var c = (Control)sender;
-			if (e.Button != MouseButtons.Right || !menus.TryGetValue(c, out m) || m == null) return;
 			if (c.ContextMenuStrip != null) {
 				c.ContextMenuStrip.Opening -= CancelEmpty;
 				c.ContextMenuStrip.Opening += CancelEmpty;
 			}
+		}
+
+		void Control_MouseUp(object sender, MouseEventArgs e) {
+			RadContextMenu m;
+			var c = (Control)sender;
+			if (e.Button != MouseButtons.Right || !menus.TryGetValue(c, out m) || m == null) return;
 			m.Show(c, e.Location);
 		}
 
