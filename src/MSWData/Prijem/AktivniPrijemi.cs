@@ -94,6 +94,7 @@ namespace MSWData.Prijem {
 			red.tlastchange = DateTime.Now;
 			line.primljenoDelta = delta;
 			sacuvajRedove(new[] { line });
+			linije.ResetItem(linije.IndexOf(line));
 			return new Rezultat { status = Rezultat.statusiRezultata.uspesno, entity = line, kolicina = delta };
 		}
 
