@@ -14,8 +14,9 @@ namespace UIControls.Dialogs {
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.StartPosition = FormStartPosition.CenterParent;
 			this.MinimizeBox = this.MaximizeBox = this.ShowInTaskbar = false;
-			var lbl_poruka = new Label() { Text = text, AutoSize = true, MaximumSize = new Size(460, 0), Location = new Point(12, 12) };
-			this.ClientSize = new Size(Math.Max(300, lbl_poruka.PreferredSize.Width + 24), lbl_poruka.PreferredSize.Height + 64);
+			var lbl_poruka = new Label() { Text = text, Location = new Point(12, 12) };
+			lbl_poruka.Size = lbl_poruka.GetPreferredSize(new Size(460, 0));
+			this.ClientSize = new Size(Math.Max(300, lbl_poruka.Width + 24), lbl_poruka.Height + 64);
 			pnl_dugmad = new FlowLayoutPanel() { FlowDirection = FlowDirection.RightToLeft, Height = 40, Dock = DockStyle.Bottom, Padding = new Padding(6) };
 			this.Controls.Add(lbl_poruka);
 			this.Controls.Add(pnl_dugmad);
