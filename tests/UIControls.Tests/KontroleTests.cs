@@ -171,6 +171,21 @@ namespace UIControls.Tests {
 			});
 		}
 
+		class Pitanje : UIControls.Dialogs.DaNeDijalog {
+			public Pitanje(string tekst) : base(tekst, "Greška!") { }
+		}
+
+		[Fact]
+		public void Dijalog_je_visok_kao_prelomljena_poruka() {
+			Ui.Run(() => {
+				using (var d = new Pitanje("Za očitani artikal A-1002 - Sok od jabuke 1 l se ne može ubaciti veća količina od tražene.")) {
+					var poruka = d.Controls.OfType<Label>().Single();
+					Assert.True(poruka.Height >= poruka.GetPreferredSize(new Size(poruka.Width, 0)).Height);
+					Assert.True(poruka.Bottom <= d.ClientSize.Height - d.Controls.OfType<FlowLayoutPanel>().Single().Height);
+				}
+			});
+		}
+
 		[Fact]
 		public void SmallIconButton_slike_stanja_i_sivilo() {
 			Ui.Run(() => {

@@ -40,6 +40,25 @@ namespace UIControls.Tests {
 			Ui.Pump();
 		}
 
+		/// <summary>
+		/// A scanner's keys with the pointer on the form, then Enter, as the X server gives them.
+		/// </summary>
+		public void Skeniraj(string tekst, bool enter = true) {
+			var s = forma.PointToScreen(new Point(forma.ClientSize.Width / 2, 20));
+			Ui.Xdotool("mousemove --sync", s.X, s.Y, "type --delay 20", tekst);
+			if (enter) Ui.Xdotool("key Return");
+		}
+
+		/// <summary>
+		/// Clicks the item of the open drop-down or context menu (the stand-in's ToolStrip).
+		/// </summary>
+		public void KlikniStavku(object meni, string ime) {
+			var strip = (ToolStripDropDown)meni.GetType().GetField("strip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(meni);
+			Xunit.Assert.True(strip != null && strip.Visible, "The menu did not open.");
+			var r = strip.Items[ime].Bounds;
+			Ui.Klik(strip, new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+		}
+
 		public void Ucitaj(string broj) {
 			var atb = Polje<UIControls.AdvTextBoxes.AdvTextBox>("atb_brIsporuke");
 			atb.Focus();

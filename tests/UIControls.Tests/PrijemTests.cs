@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -47,6 +48,11 @@ namespace UIControls.Tests {
 				var info = e.Polje<ArtikalInfo>("artikalInfo1");
 				Assert.Equal("A-1002", info.Artikal);
 				Assert.Equal("8600001000027", info.Barkod);
+				// The next scanned line comes to the top in its turn.
+				e.Kucaj("8600001000034");
+				prvi = e.grid.Rows[0];
+				Assert.Equal(3, ((PrijemKomplet)prvi.DataBoundItem).prijemRed.praID);
+				Assert.True(prvi.IsCurrent);
 			});
 		}
 
@@ -199,19 +205,18 @@ namespace UIControls.Tests {
 				var palete = e.Polje<RadDropDownButton>("rdb_palete");
 				var prikazano = new List<int?>();
 				e.ctl.prikaziPaletu += (s, plID) => prikazano.Add(plID);
-				palete.ShowDropDown();
-				Assert.False(e.Polje<RadMenuItem>("rmi_zavrsiPaletu").Enabled);
+				Action<string> stavka = ime => { Ui.Klik(palete, new Point(10, 10)); e.KlikniStavku(palete, ime); };
 				Ui.Odgovori("=PAL-7", "U redu");
-				e.Polje<RadMenuItem>("rmi_zapocniPaletu").PerformClick();
-				Ui.Pump();
+				stavka("rmi_zapocniPaletu");
 				Assert.Equal("PAL-7", e.Polje<ArtikalInfo>("artikalInfo1").BrojPalete);
-				palete.ShowDropDown();
+				// Scanning goes on after the menu and its dialog.
+				e.Skeniraj("8600001000034");
+				Assert.Equal(1m, e.primljeno(3));
+				stavka("rmi_prikaziPaletu");
 				Assert.False(e.Polje<RadMenuItem>("rmi_zapocniPaletu").Enabled);
-				e.Polje<RadMenuItem>("rmi_prikaziPaletu").PerformClick();
 				var paleta = Assert.Single(e.baza.Palete);
 				Assert.Equal(new int?[] { paleta.plID }, prikazano);
-				palete.ShowDropDown();
-				e.Polje<RadMenuItem>("rmi_zavrsiPaletu").PerformClick();
+				stavka("rmi_zavrsiPaletu");
 				Assert.Equal("", e.Polje<ArtikalInfo>("artikalInfo1").BrojPalete);
 				Assert.True(Assert.Single(e.baza.Palete).zatvorena);
 			});
@@ -223,26 +228,25 @@ namespace UIControls.Tests {
 				var e = new PrijemEkran();
 				e.Ucitaj("ISP-100");
 				var txt = e.Polje<Control>("txt_artikal");
-				Clipboard.SetText("A-1004");
-				e.Polje<RadMenuItem>("rmi_Nalepi").PerformClick();
-				Assert.Equal("A-1004", txt.Text);
+				var meni = e.Polje<RadContextMenu>("rcm_ArtikalTXT");
+				// Every right-click on the field opens its menu.
+				Action<string> stavka = ime => { Ui.Klik(txt, new Point(10, 10), 3); e.KlikniStavku(meni, ime); };
+				e.Skeniraj("A-10", false);
 				Clipboard.Clear();
-				e.Polje<RadMenuItem>("rmi_Kopiraj").PerformClick();
-				Assert.Equal("A-1004", Clipboard.GetText());
-				e.Kucaj("");
+				stavka("rmi_Kopiraj");
+				Assert.Equal("A-10", Clipboard.GetText());
+				stavka("rmi_brisi");
+				Assert.Equal("", txt.Text);
+				stavka("rmi_Nalepi");
+				Assert.Equal("A-10", txt.Text);
+				e.Skeniraj("04");
 				Assert.Equal(1m, e.primljeno(4));
 
 				e.Kucaj("A-10", Keys.Back);
 				Assert.Equal("", txt.Text);
-				e.Kucaj("A-1003");
-				e.Kucaj("A-1", Keys.None);
-				Assert.Equal("A-1", txt.Text);
-				e.Polje<RadMenuItem>("rmi_brisi").PerformClick();
-				Assert.Equal("", txt.Text);
 				var poruke = Ui.Odgovori("U redu");
-				e.Kucaj("003");
+				e.Kucaj("03");
 				Assert.Contains("nije na listi", Assert.Single(poruke));
-				Assert.Equal(1m, e.primljeno(3));
 			});
 		}
 

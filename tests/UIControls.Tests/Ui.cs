@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -64,6 +66,27 @@ namespace UIControls.Tests {
 			odgovori.Add(t);
 			t.Start();
 			return poruke;
+		}
+
+		/// <summary>
+		/// The mouse and keys of a user, through xdotool on the test's display, handled by a running
+		/// message loop (which, unlike DoEvents, gives keys to the controls' key preprocessing) until
+		/// a while after xdotool ends; a dialog that opens meanwhile is answered.
+		/// </summary>
+		public static void Xdotool(params object[] args) {
+			using (var p = Process.Start(new ProcessStartInfo("xdotool", string.Join(" ", args)) { UseShellExecute = false }))
+			using (var petlja = new ApplicationContext())
+			using (var t = new System.Windows.Forms.Timer() { Interval = 300 }) {
+				var gotovo = false;
+				t.Tick += (s, e) => { if (gotovo) petlja.ExitThread(); gotovo = p.HasExited; };
+				t.Start();
+				Application.Run(petlja);
+			}
+		}
+
+		public static void Klik(Control c, Point tacka, int dugme = 1) {
+			var s = c.PointToScreen(tacka);
+			Xdotool("mousemove --sync", s.X, s.Y, "click", dugme);
 		}
 
 		public static IEnumerable<Control> Svi(Control c) {
