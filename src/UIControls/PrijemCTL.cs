@@ -817,12 +817,12 @@ namespace UIControls
         {
             stopPrintingThread();
             printingThread = new Thread(new ThreadStart(deklaracijePrintingLoop));
+            runPrinting = true;
             printingThread.Start();
         }
 
         private void deklaracijePrintingLoop()
         {
-            runPrinting = true;
             var prevID = 0;
             while (runPrinting)
             {
@@ -855,8 +855,7 @@ namespace UIControls
                             catch (Exception ex)
                             {
                                 // A failed print is reported and the loop goes on. prikaziPoruku
-                                // uses a synchronous Invoke, so this thread waits until the
-                                // message dialog is closed.
+                                // posts the message to the UI thread without waiting for it.
                                 prikaziPoruku("Došlo je do problema prilikom štampe deklaracije za artikal: " + di.artikal + ", sa barkodom: " + di.barkodstr + " \n\r" + ex.Message);
                             }
                             // The declaration is registered after the print attempt, whether or
@@ -870,9 +869,8 @@ namespace UIControls
                 }
                 catch (Exception ex)
                 {
-                    // An exception rethrown here ends the printing thread, and no handler for it
-                    // is shown.
-                    throw new Exception("Pojavio se problem prilikom štampe deklaracija.", ex);
+                    // Reported like a failed print; the loop goes on.
+                    prikaziPoruku("Pojavio se problem prilikom štampe deklaracija.\n\r" + ExceptionProcessing.ExtractMessage(ex));
                 }
                 finally
                 {
@@ -920,14 +918,16 @@ namespace UIControls
 
         /// <summary>
         /// Guarded by the disposing field, so repeated calls release bp, aui, ap and ad only once.
-        /// Handlers are detached before their sources are disposed. The base call always passes
-        /// true here because the field was just set.
+        /// The printing thread is stopped first, as it uses ad. Handlers are detached before their
+        /// sources are disposed. The base call always passes true here because the field was just
+        /// set.
         /// </summary>
         public new void Dispose()
         {
             if (!disposing)
             {
                 disposing = true;
+                stopPrintingThread();
                 disposeCTLS();
                 if (bp!=null)
                 {
@@ -969,15 +969,15 @@ namespace UIControls
         }
 
         /// <summary>
-        /// Uses Invoke rather than BeginInvoke, so background callers block until the user
-        /// dismisses the dialog.
+        /// Uses BeginInvoke, so a background caller does not wait for the dialog, nor for a UI
+        /// thread that is waiting for it.
         /// </summary>
         private void prikaziPoruku(string poruka)
         {
             if (this.IsHandleCreated && this.InvokeRequired)
             {
                 prikaziPorukuDelg del = new prikaziPorukuDelg(prikaziPoruku);
-                this.Invoke(del, new object[] { poruka });
+                this.BeginInvoke(del, new object[] { poruka });
             }
             else {
                 InfoDijalog.Show(poruka, "Greška!");

@@ -52,6 +52,9 @@ namespace UIControls.Tests {
 				Taster(atb, Keys.Escape);
 				Assert.Equal("staro", atb.Text);
 				Assert.False(atb.captured);
+				// Typing on in the box starts a new capture.
+				Taster(atb, Keys.A);
+				Assert.True(atb.captured);
 				fokus();
 				atb.Text = "novo";
 				Taster(atb, Keys.Enter);
@@ -62,7 +65,7 @@ namespace UIControls.Tests {
 				Ui.Pozovi(atb.Parent, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 300, 300, 0));
 				Assert.Equal("novo", atb.Text);
 				Assert.False(atb.captured);
-				Assert.Equal(3, hvatanja);
+				Assert.Equal(4, hvatanja);
 			});
 		}
 
@@ -88,6 +91,8 @@ namespace UIControls.Tests {
 				ttb.Text = "zz|";
 				Taster(ttb, Keys.Escape);
 				Assert.Equal("12|ab|x|", ttb.Text);
+				Taster(ttb, Keys.D5);
+				Assert.True(ttb.captured);
 				Assert.Equal("a|b|", ttb.sanitizeDelimiters("|a||b"));
 			});
 		}
@@ -147,6 +152,10 @@ namespace UIControls.Tests {
 				var lista = Ui.Svi(panel).OfType<DokumentList>().Single(l => l.Name == "plist_sve");
 				Assert.Equal(new[] { "POR-1", "POR-2" }, lista.VisualItems.Take(2).Select(v => Tekstovi(v).First()));
 				Assert.Equal(new[] { Color.FromArgb(255, 196, 232, 187), Color.FromArgb(255, 232, 187, 187) }, lista.VisualItems.Take(2).Select(v => v.BackColor));
+				// A tile bound to a document of another status keeps no colour from its last one.
+				svi[0] = new DokumentListData() { brojDokumenta = "POR-0", stID = 1 };
+				Ui.Pump();
+				Assert.Equal(Color.Empty, lista.VisualItems[0].BackColor);
 
 				var skrol = lista.ListViewElement.ViewElement.VScrollBar;
 				skrol.Value = 40;
@@ -168,6 +177,12 @@ namespace UIControls.Tests {
 				Ui.Pozovi(strelica, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
 				Assert.False(panel.Visible);
 				Assert.Equal(1, zatvoreno);
+
+				// A list that outlives the panel no longer moves its scroll bar.
+				panel.Dispose();
+				skrol.Value = 0;
+				svi.Add(new DokumentListData() { brojDokumenta = "POR-22", stID = 2 });
+				Assert.Equal(0, skrol.Value);
 			});
 		}
 

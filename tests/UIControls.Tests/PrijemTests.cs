@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using MSWComponents;
+using MSWData;
 using MSWData.Prijem;
 using Telerik.WinControls.UI;
 using UIControls.AdvTextBoxes;
@@ -103,6 +105,18 @@ namespace UIControls.Tests {
 				var stampana = e.baza.IzdateDeklaracije.Last();
 				Assert.Equal("8600001000027", stampana.barkodstr);
 				Assert.Equal(2, stampana.praID);
+
+				// A label that fails to print while the screen is disposed holds up neither; the
+				// printing thread ends and the failure is shown.
+				Preferences.labelPrinter = "NEMA";
+				var poruke = Ui.Odgovori("U redu");
+				e.Kucaj("A-1004");
+				Thread.Sleep(500);
+				var nit = e.Polje<Thread>("printingThread");
+				e.ctl.Dispose();
+				Assert.False(nit.IsAlive);
+				Ui.Pump(300);
+				Assert.Contains("A-1004", Assert.Single(poruke));
 			});
 		}
 

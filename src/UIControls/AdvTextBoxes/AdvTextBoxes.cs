@@ -106,7 +106,9 @@ namespace UIControls.AdvTextBoxes {
 		}
 
 		protected override void OnKeyDown(KeyEventArgs e) {
-			if (_captured && ProcessKey(e.KeyCode)) {
+			// Escape only cancels a capture; any other key is processed, and starts capture if it
+			// has not started yet.
+			if ((_captured || e.KeyCode != Keys.Escape) && ProcessKey(e.KeyCode)) {
 				e.SuppressKeyPress = true;
 				return;
 			}
@@ -266,11 +268,13 @@ namespace UIControls.AdvTextBoxes {
 
 
 		/// <summary>
-		/// Collapses doubled pipes, drops one leading pipe and makes sure the string ends with a
-		/// pipe, e.g. "|a||b" becomes "a|b|". An empty string throws.
+		/// Collapses runs of pipes, drops one leading pipe and makes sure the string ends with a
+		/// pipe, e.g. "|a|||b" becomes "a|b|". An empty string throws.
 		/// </summary>
 		public string sanitizeDelimiters(string origstr) {
-			origstr = origstr.Replace("||", "|");
+			while (origstr.Contains("||")) {
+				origstr = origstr.Replace("||", "|");
+			}
 			if (origstr.Substring(origstr.Length - 1) != "|") {
 				origstr = origstr + "|";
 			}
@@ -326,12 +330,13 @@ namespace UIControls.AdvTextBoxes {
 		}
 
 		protected override void OnKeyDown(KeyEventArgs e) {
-			// Before capture, keys are not passed on to the base control.
+			// Escape only cancels a capture; any other key is processed, and starts capture if it
+			// has not started yet. Before capture, keys are not passed on to the base control.
+			if ((_captured || e.KeyCode != Keys.Escape) && ProcessKey(e.KeyCode)) {
+				e.SuppressKeyPress = true;
+				return;
+			}
 			if (_captured) {
-				if (ProcessKey(e.KeyCode)) {
-					e.SuppressKeyPress = true;
-					return;
-				}
 				base.OnKeyDown(e);
 			}
 		}

@@ -25,7 +25,7 @@ namespace UIControls.CustomColumns {
 		}
 
 		protected override void SetContentCore(object value) {
-			if (kolona == null) {
+			if (kolona != this.ColumnInfo) {
 				kolona = (KorpaKolicinaColumn)this.ColumnInfo;
 			}
 

@@ -99,13 +99,15 @@ namespace UIControls.MojiDokumenti {
             this.KorisnikElement.Text = Convert.ToString(Data["imeKorisnika"]);
             // Convert.ToByte throws if stID is missing, not numeric or outside 0 to 255.
             byte actStatus = Convert.ToByte(Data["stID"]);
-            // Only status 2 and 3 change the colour; any other value keeps the current BackColor,
-            // which can be left from a previous item when tiles are reused.
+            // Status 2 and 3 have their own colour; any other value clears the colour that a
+            // reused tile may hold from a previous item.
             if (actStatus == 2) {
                 this.BackColor = aktivanDokument;
             } else {
                 if (actStatus == 3) {
                     this.BackColor = suspendovanDokument;
+                } else {
+                    this.BackColor = Color.Empty;
                 }
 
             }

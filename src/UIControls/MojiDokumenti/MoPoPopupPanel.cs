@@ -109,14 +109,16 @@ namespace UIControls.MojiDokumenti {
         }
 
         /// <summary>
-        /// Dropping the list references does not unhook ListChanged, so a list that outlives the
-        /// panel still calls these handlers.
+        /// ListChanged is unhooked before the list references are dropped, so a list that outlives
+        /// the panel no longer calls these handlers.
         /// </summary>
         protected override void Dispose(bool disposing) {
             if (_sviDokumenti != null) {
+                _sviDokumenti.ListChanged -= new ListChangedEventHandler(_sviDokumenti_ListChanged);
                 _sviDokumenti = null;
             }
             if (_mojiDokumenti != null) {
+                _mojiDokumenti.ListChanged -= new ListChangedEventHandler(_mojiDokumenti_ListChanged);
                 _mojiDokumenti = null;
             }
 
