@@ -153,33 +153,42 @@ namespace ZendeTix
         private void osveziSlike()
         {
             // A null name leaves the previously loaded bitmap in place. Any other name replaces
-            // it, with null if the resource is missing.
+            // it, with null if the resource is missing. A replaced bitmap is disposed.
             if (_NimageName != null)
             {
-                _Nslika = SlikaIzResursa(_NimageName);
+                _Nslika = zameni(_Nslika, SlikaIzResursa(_NimageName));
             }
             // Greying runs after loading, so each refresh starts from the original resource.
             // Re-enabling the button therefore brings the colour back.
             if (!Enabled && _Nslika != null)
             {
-                _Nslika = BasicUtils.ImageTransformations.Desaturate(_Nslika);
+                _Nslika = zameni(_Nslika, BasicUtils.ImageTransformations.Desaturate(_Nslika));
             }
             if (_OimageName != null)
             {
-                _Oslika = SlikaIzResursa(_OimageName);
+                _Oslika = zameni(_Oslika, SlikaIzResursa(_OimageName));
             }
             if (!Enabled && _Oslika != null)
             {
-                _Oslika = BasicUtils.ImageTransformations.Desaturate(_Oslika);
+                _Oslika = zameni(_Oslika, BasicUtils.ImageTransformations.Desaturate(_Oslika));
             }
             if (_DimageName != null)
             {
-                _Dslika = SlikaIzResursa(_DimageName);
+                _Dslika = zameni(_Dslika, SlikaIzResursa(_DimageName));
             }
             if (!Enabled && _Dslika != null)
             {
-                _Dslika = BasicUtils.ImageTransformations.Desaturate(_Dslika);
+                _Dslika = zameni(_Dslika, BasicUtils.ImageTransformations.Desaturate(_Dslika));
             }
+        }
+
+        private static Bitmap zameni(Bitmap stara, Bitmap nova)
+        {
+            if (stara != null)
+            {
+                stara.Dispose();
+            }
+            return nova;
         }
 
         private Bitmap SlikaIzResursa(string naziv)
@@ -271,8 +280,7 @@ namespace ZendeTix
                         }
                         else if (ImageAlign == ContentAlignment.BottomRight || ImageAlign == ContentAlignment.MiddleRight || ImageAlign == ContentAlignment.TopRight)
                         {
-                            // The right edge reuses ImagePadding.Left as its margin.
-                            i_left = Width - slika.Width - ImagePadding.Left;
+                            i_left = Width - slika.Width - ImagePadding.Right;
                         }
 
                         if (ImageAlign == ContentAlignment.BottomCenter || ImageAlign == ContentAlignment.BottomLeft || ImageAlign == ContentAlignment.BottomRight)

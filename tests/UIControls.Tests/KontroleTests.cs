@@ -208,6 +208,7 @@ namespace UIControls.Tests {
 				Func<string, Bitmap> slika = ime => (Bitmap)typeof(SmallIconButton).GetField(ime, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dugme);
 				var normalna = slika("_Nslika");
 				Assert.NotNull(normalna);
+				var velicina = normalna.Size;
 				Assert.NotNull(slika("_Oslika"));
 				Assert.Null(slika("_Dslika"));
 				dugme.Enabled = false;
@@ -220,7 +221,7 @@ namespace UIControls.Tests {
 				dugme.ControlImageDwgmode = SmallIconButton.drawingMode.SCALECTL;
 				dugme.Size = new Size(40, 40);
 				dugme.DrawToBitmap(new Bitmap(40, 40), new Rectangle(0, 0, 40, 40));
-				Assert.Equal(normalna.Size, dugme.Size);
+				Assert.Equal(velicina, dugme.Size);
 			});
 		}
 	}
