@@ -43,7 +43,7 @@ namespace UIControls.AdvTextBoxes {
 		/// Returns true when the key was consumed, so the key press is suppressed.
 		/// </summary>
 		private bool ProcessKey(Keys keys) {
-			if (keys == Keys.Return || keys == Keys.Return) {
+			if (keys == Keys.Enter || keys == Keys.Return) {
 				if (_captured) {
 					OnReleaseFocus();
 				} else {
@@ -70,8 +70,7 @@ namespace UIControls.AdvTextBoxes {
 			this.Parent.MouseUp += new MouseEventHandler(Parent_MouseUp);
 			EventHandler handler = CaptureSignal;
 			if (handler != null) {
-				EventArgs args = new EventArgs();
-				handler(this, args);
+				handler(this, new EventArgs());
 			}
 		}
 
@@ -82,8 +81,7 @@ namespace UIControls.AdvTextBoxes {
 			this.Parent.MouseUp -= new MouseEventHandler(Parent_MouseUp);
 			EventHandler handler = ReleaseSignal;
 			if (handler != null) {
-				EventArgs args = new EventArgs();
-				handler(this, args);
+				handler(this, new EventArgs());
 			}
 		}
 
@@ -219,7 +217,7 @@ namespace UIControls.AdvTextBoxes {
 		}
 
 		private bool ProcessKey(Keys keys) {
-			if (keys == Keys.Return || keys == Keys.Return) {
+			if (keys == Keys.Enter || keys == Keys.Return) {
 				if (_captured) {
 					OnReleaseFocus();
 				} else {
@@ -246,8 +244,7 @@ namespace UIControls.AdvTextBoxes {
 					this.Parent.MouseUp += new MouseEventHandler(Parent_MouseUp);
 					EventHandler handler = CaptureSignal;
 					if (handler != null) {
-						EventArgs args = new EventArgs();
-						handler(this, args);
+						handler(this, new EventArgs());
 					}
 				}
 			}
@@ -260,8 +257,7 @@ namespace UIControls.AdvTextBoxes {
 				this.Parent.MouseUp -= new MouseEventHandler(Parent_MouseUp);
 				EventHandler handler = ReleaseSignal;
 				if (handler != null) {
-					EventArgs args = new EventArgs();
-					handler(this, args);
+					handler(this, new EventArgs());
 				}
 			}
 		}
