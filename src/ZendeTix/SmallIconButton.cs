@@ -193,13 +193,11 @@ namespace ZendeTix
 
         private Bitmap SlikaIzResursa(string naziv)
         {
-            string resursa;
-            Assembly ass = null;
-            ass = Assembly.GetAssembly(this.GetType());
+            Assembly ass = Assembly.GetAssembly(this.GetType());
             var lista = ass.GetManifestResourceNames();
             // The lookup key is the assembly name + ".Resources." + the given name. For example,
             // "icon.png" in assembly "ZendeTix" becomes "ZendeTix.Resources.icon.png".
-            resursa = ass.GetName().Name + ".Resources." + naziv;
+            string resursa = ass.GetName().Name + ".Resources." + naziv;
             Bitmap slika = null;
             // An unknown name gives null, so nothing is drawn for that state.
             if (lista.Contains(resursa))

@@ -37,10 +37,10 @@ namespace UIControls.CustomColumns {
 			try {
 				// The cell value must be the row's list of basket lines; the first line whose kpID
 				// matches the column's korpaID is used.
-				var xx = ((List<SELVAROData.PorudzbineZadaciLinijeKorpe>)value).Where<SELVAROData.PorudzbineZadaciLinijeKorpe>(i=>i.kpID==kolona.korpaID.Value).FirstOrDefault<SELVAROData.PorudzbineZadaciLinijeKorpe>();
+				var linija = ((List<SELVAROData.PorudzbineZadaciLinijeKorpe>)value).Where(i=>i.kpID==kolona.korpaID.Value).FirstOrDefault();
 				// Remaining quantity is inkol minus outkol, e.g. 10 in and 4 out shows 6 in the
 				// column's FormatString.
-				this.Text = (xx.inkol - xx.outkol).ToString(kolona.FormatString);
+				this.Text = (linija.inkol - linija.outkol).ToString(kolona.FormatString);
 			} catch (Exception e) {
 				// Any failure, including no matching line for this basket, is shown as the
 				// exception text in the cell.

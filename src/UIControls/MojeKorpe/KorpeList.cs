@@ -100,7 +100,7 @@ namespace UIControls.MojeKorpe {
             this.KorpaElement.Text = string.Format("K{0:000}",Data[(int)dI_korpa]);
             int inKol = Convert.ToInt32(Data[(int)dI_inkol]);
             int inArt = Convert.ToInt32(Data[(int)dI_inart]);
-            this.KolicinaElement.Text = Convert.ToString(String.Format("{0:G} komadi, {1:G} artikala", inKol, inArt));
+            this.KolicinaElement.Text = String.Format("{0:G} komadi, {1:G} artikala", inKol, inArt);
             // Colour follows the piece count only: 0 gives the empty colour, any other value the
             // full one.
             if (inKol == 0) {
