@@ -156,11 +156,10 @@ namespace UIControls
                         return;
                     }
                     
-                    string artikal;
-                    var aa = ArtikalLookup.lookupArtikal(barcodeCrossRef.artID);
+                    var art = ArtikalLookup.lookupArtikal(barcodeCrossRef.artID);
                     // An empty name is used when the article is unknown, so the message still
                     // reads sensibly.
-                    artikal = (aa==null?"":$"{aa.artikal} - {aa.opis}");
+                    string artikal = (art==null?"":$"{art.artikal} - {art.opis}");
 
                     soundInvalid();
                     switch (rez.status)
@@ -253,8 +252,8 @@ namespace UIControls
                 initForm.KeyDown += initForm_KeyDown;
             }
 
-            atb_brIsporuke.CaptureSignal += ttxt_filterBroja_CaptureSignal;
-            atb_brIsporuke.ReleaseSignal += ttxt_filterBroja_ReleaseSignal;
+            atb_brIsporuke.CaptureSignal += atb_brIsporuke_CaptureSignal;
+            atb_brIsporuke.ReleaseSignal += atb_brIsporuke_ReleaseSignal;
             rgv_listaP.CellBeginEdit += rgv_listaP_CellBeginEdit;
             rgv_listaP.CellValidating += rgv_listaP_CellValidating;
             rgv_listaP.CellEndEdit += rgv_listaP_CellEndEdit;
@@ -319,16 +318,16 @@ namespace UIControls
                 ad.loadDeklaracijeCache(activeIds);
                 rgv_listaP.DataSource = ap.getAllLines();
 
-                var dobID = "";
+                var dobavljac = "";
                 // Supplier text is taken from the first loaded receipt only. It stays empty when
                 // nothing loads or the header is missing.
                 if (ap.Prijemi!=null && ap.Prijemi.Count>0) {
                     PrijemiSignalling sig = ap.Prijemi.FirstOrDefault().Value;
                     if (sig.PrijemiHederi != null) {
-                        dobID = sig.PrijemiHederi.brojDobavljaca + " - " + sig.PrijemiHederi.imeDobavljaca;
+                        dobavljac = sig.PrijemiHederi.brojDobavljaca + " - " + sig.PrijemiHederi.imeDobavljaca;
                     }
                 }
-                txt_dobavljac.Text = dobID;
+                txt_dobavljac.Text = dobavljac;
             }
             catch (Exception ex)
             {
@@ -628,12 +627,12 @@ namespace UIControls
             }
         }
 
-        private void ttxt_filterBroja_ReleaseSignal(object sender, EventArgs e)
+        private void atb_brIsporuke_ReleaseSignal(object sender, EventArgs e)
         {
             processTXTchange((AdvTextBox)sender);
         }
 
-        private void ttxt_filterBroja_CaptureSignal(object sender, EventArgs e)
+        private void atb_brIsporuke_CaptureSignal(object sender, EventArgs e)
         {
             lockOthers((Control)sender);
         }
@@ -686,8 +685,7 @@ namespace UIControls
             if (_capBC)
             {
                 var ch = e.KeyChar;
-                var cond = char.IsLetterOrDigit(ch) || ch == '-';
-                if (cond)
+                if (char.IsLetterOrDigit(ch) || ch == '-')
                 {
                     bp.processCharacter(ch);
                 }
@@ -823,7 +821,7 @@ namespace UIControls
 
         private void deklaracijePrintingLoop()
         {
-            var prevID = 0;
+            var redniBroj = 0;
             while (runPrinting)
             {
                 // Blocks until the event is signalled. It is created signalled and Set again in
@@ -850,7 +848,7 @@ namespace UIControls
                                 // The print job name is "deklaracija" plus a counter local to this
                                 // loop. The counter starts at 0 each time the thread starts and
                                 // only grows, so names within one run never repeat.
-                                ds.Print(di, "deklaracija" + prevID++, Preferences.labelPrinter);
+                                ds.Print(di, "deklaracija" + redniBroj++, Preferences.labelPrinter);
                             }
                             catch (Exception ex)
                             {
@@ -902,8 +900,8 @@ namespace UIControls
             {
                 bp.gotBarcode -= bp_gotBarcode;
             }
-            atb_brIsporuke.CaptureSignal -= ttxt_filterBroja_CaptureSignal;
-            atb_brIsporuke.ReleaseSignal -= ttxt_filterBroja_ReleaseSignal;
+            atb_brIsporuke.CaptureSignal -= atb_brIsporuke_CaptureSignal;
+            atb_brIsporuke.ReleaseSignal -= atb_brIsporuke_ReleaseSignal;
             if (initForm!=null)
             {
                 initForm.KeyPreview = false;
